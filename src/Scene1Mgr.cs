@@ -47,7 +47,7 @@ public class Scene1Mgr : SceneMgr
         // this instantiation has to come first.
         Instantiate(Resources.Load("Prefabs/CanvasUI"), new Vector3(-50, 0, 0), Quaternion.identity);
         CanvasUIMgr.Instance.Initialize();
-        CanvasUIMgr.Instance.wallNo = CanvasUIMgr.WallType.Wall_1;
+        CanvasUIMgr.Instance.wallNo = CanvasUIMgr.WallType.WALL_1;
         CanvasUIMgr.Instance.DisplayWall();
 
         // Popup panels are looked up by name at start, so the hierarchy names and child paths
