@@ -46,10 +46,11 @@ public class CanvasUIMgr : SystemMonoBehaviour<CanvasUIMgr>
 	// 壺の下のアイテムを跳ね上げ、終わったらステージの TsuboOnFinish を呼ぶ
 	public void TsubomaruJumpUp (GameObject item)
 	{
+		Vector3 position = item.transform.localPosition;
 		item.SetActive (true);
 		uTools.TweenPosition jump = item.AddComponent<uTools.TweenPosition> ();
-		jump.from = item.transform.localPosition;
-		jump.to = jump.from + new Vector3 (0, 200, 0);
+		jump.from = position;
+		jump.to = position + new Vector3 (0, 200, 0);
 		jump.duration = 0.5f;
 		jump.onFinished.AddListener (() => FindObjectOfType<SceneMgr> ().gameObject.SendMessage ("TsuboOnFinish"));
 	}

@@ -16,7 +16,7 @@ namespace uTools
         float fFactor, fDelayed;
         int iDirection = 1;
 
-        void OnEnable() { fFactor = 0; PlayForward(); }
+        void OnEnable() { fFactor = 0; Apply(0); PlayForward(); }
         public void PlayForward() { Play(1); }
         public void PlayReverse() { Play(-1); }
         void Play(int direction) { iDirection = direction; bPlaying = true; fDelayed = 0; }
