@@ -40,7 +40,10 @@ public class ItemPanelMgr : MonoBehaviour
         var work3 = GameObject.Find("ItemPopupPanel").transform;
         var work4 = work3.FindChild("Window/Body/PopupInImg");
         PopupInImg = work4.GetComponent<Image>();
-
+    }
+    // The bottom frames are set up in Awake, before Scene1Mgr.Start puts saved items back into them.
+    void Awake()
+    {
         // 하단의 아이템 프레임
         GameObject weekItemFrame = GameObject.Find("ItemPanels");
         // This expects children ImgFrame1 to ImgFrame5 under ItemPanels, one for each of the five

@@ -18,6 +18,7 @@ public class AdfurikunMovieRewardUtility
 
     public const string APP_ID = "stand-in";
     public static bool bMovieCanBeHad = true;
+    public static int iPlayed;
     static bool bInitialized;
     static GameObject gCallbackObject;
 
@@ -32,6 +33,7 @@ public class AdfurikunMovieRewardUtility
     public static void Play()
     {
         if (!IsPrepared()) { Report(ADF_MovieStatus.FailedPlaying); return; }
+        iPlayed++;
         System.Console.WriteLine("Adfurikun movie played");
         Report(ADF_MovieStatus.StartPlaying);
         Report(ADF_MovieStatus.FinishedPlaying);
@@ -44,5 +46,5 @@ public class AdfurikunMovieRewardUtility
             gCallbackObject.SendMessage("MovieRewardCallback", new ArrayList { (int)status, APP_ID, "stand-in-network" });
     }
 
-    public static void Reset() { bInitialized = false; gCallbackObject = null; bMovieCanBeHad = true; }
+    public static void Reset() { bInitialized = false; gCallbackObject = null; bMovieCanBeHad = true; iPlayed = 0; }
 }

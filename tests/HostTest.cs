@@ -17,5 +17,10 @@ public abstract class HostTest
 
     protected static T Find<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
 
+    protected const string CloseItem = "ItemPopupPanel/Window/BtnClose";
+    protected const string CloseEvent = "EventPopupPanel/Window/BtnClose";
+
+    protected static void Taps(params string[] targets) { foreach (string target in targets) Host.Tap(target); }
+
     protected static string LastSent { get { return IgaworksUnityPluginAOS.lSent[IgaworksUnityPluginAOS.lSent.Count - 1]; } }
 }
