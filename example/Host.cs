@@ -48,7 +48,10 @@ public static partial class Host
         if (go == null) throw new ArgumentException("no active object " + target);
         Button button = go.GetComponent<Button>();
         Toggle toggle = go.GetComponent<Toggle>();
-        if (button != null && button.enabled && button.interactable) button.onClick.Invoke();
+        Image image = go.GetComponent<Image>();
+        // A hidden image catches no tap, as on the device.
+        if (image != null && !image.enabled) Console.WriteLine(target + " is hidden");
+        else if (button != null && button.enabled && button.interactable) button.onClick.Invoke();
         else if (toggle != null && toggle.enabled) toggle.isOn = !toggle.isOn;
         else Console.WriteLine(target + " does not answer a tap");
         Engine.RunUntilIdle();

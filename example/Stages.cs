@@ -9,6 +9,10 @@ public static partial class Host
         Engine.RegisterPrefab("Prefabs/CanvasUI", BuildCanvasUI);
         Engine.RegisterPrefab("Prefabs/GetItemImage", () => Img("GetItemImage", null).gameObject);
         Engine.RegisterScene("Scene1", BuildScene1);
+        Engine.RegisterScene("Scene2", BuildScene2);
+        Engine.RegisterScene("Scene3", BuildScene3);
+        Engine.RegisterScene("Scene4", BuildScene4);
+        Engine.RegisterScene("Scene5", BuildScene5);
     }
 
     static GameObject GetItemImagePrefab() { return (GameObject)Resources.Load("Prefabs/GetItemImage"); }

@@ -304,7 +304,7 @@ public class Scene3Mgr : SceneMgr
         {
             gPopupChild[4].transform.FindChild("Tsubo").gameObject.SetActive(true);
             gPopupChild[4].transform.FindChild("Tsubo_NoBtn").gameObject.SetActive(false);
-            GameObject.Find("PanelWalls3/ImageWall/Tsubomaru/").transform.FindChild("Tsubo/btn").gameObject.SetActive(true);
+            GameObject.Find("PanelWalls3/ImageWall/Tsubomaru").transform.FindChild("Tsubo/btn").gameObject.SetActive(true);
         }
         if (i == 2)
         {

@@ -257,7 +257,7 @@ public class Scene4Mgr : SceneMgr
 		if (i == 3) {
 			// Index 3 is the pickup of the doll shown at shelf index 2; the shelf popup then opens
 			// anyway with Shelf3 drawn.
-			itemPanelMgr.PutItemInTopFrame ("RagDoll");	// アイテムゲット
+			itemPanelMgr.PutItemInTopFrame ("RagDoll/RagDoll_2_1");	// アイテムゲット
 			gDropItem [1].GetComponent<Image> ().enabled = false;
 
 			if(itemPanelMgr.RagDollGetCount == 5)
