@@ -161,18 +161,37 @@ public static partial class Host
         return stage;
     }
 
-    // The register's display "int (0)" to "int (7)", digit buttons 0 to 9 and the enter button.
+    // The register's display "int (0)" to "int (7)" and its keypad.
     static GameObject Register(GameObject parent, System.Action<int> digit, UnityEngine.Events.UnityAction enter)
     {
         GameObject display = Obj("InputResPanel", parent);
         for (int i = 0; i < 8; i++) Img("int (" + i + ")", display).enabled = false;
+        Keypad(parent, "BtnInt", digit, enter);
+        return display;
+    }
+
+    // Buttons prefix0 to prefix9 and prefixEnter.
+    static Button[] Keypad(GameObject parent, string prefix, System.Action<int> push, UnityEngine.Events.UnityAction enter)
+    {
+        Button[] buttons = new Button[10];
         for (int i = 0; i < 10; i++)
         {
             int d = i;
-            Btn("BtnInt" + i, parent, () => digit(d));
+            buttons[i] = Btn(prefix + i, parent, () => push(d));
         }
-        Btn("BtnEnter", parent, enter);
-        return display;
+        Btn(prefix + "Enter", parent, enter);
+        return buttons;
+    }
+
+    // The pink and brown drawers and the shelf: each on a wall, and in its popup at the given index.
+    static void Chests(Stage s, dynamic m, int pinkWall, int pink, int brownWall, int brown, int shelfWall, int shelf)
+    {
+        s.Part("DrawerPink", s.aWalls[pinkWall], "Drawer_P_0", () => m.OnDrawerPink(0));
+        Drawers(s.PopupChild(pink, "DrawerPinkPopup"), "Drawer", "Drawer_P_0", 2, i => m.OnDrawerPink(i));
+        s.Part("DrawerBrown", s.aWalls[brownWall], "Drawer_B_0", () => m.OnDrawerBrown(0));
+        Drawers(s.PopupChild(brown, "DrawerBrownPopup"), "Drawer", "Drawer_B_0", 3, i => m.OnDrawerBrown(i));
+        s.Part("Shelf", s.aWalls[shelfWall], "Shelf0", () => m.OnShelf(0));
+        Drawers(s.PopupChild(shelf, "ShelfPopup"), "Shelf", "Shelf0", 2, i => m.OnShelf(i));
     }
 
     static Sprite[] Sprites(params string[] names) { return System.Array.ConvertAll(names, Sprite); }
@@ -243,12 +262,7 @@ public static partial class Host
         s.Part("TsuboBtnEnter", s.gDestroy[5], "TsuboBtnEnter", color.PushTsuboEnterButton);
         s.gDropItem[(int)OBJ_PRF.TSUBOMARU] = s.Part("RagDoll", pot, "RagDoll_4_0", null, false);
 
-        s.Part("DrawerPink", w[2], "Drawer_P_0", () => m.OnDrawerPink(0));
-        Drawers(s.PopupChild((int)OBJ_PRF.DRAWER_PINK, "DrawerPinkPopup"), "Drawer", "Drawer_P_0", 2, m.OnDrawerPink);
-        s.Part("DrawerBrown", w[3], "Drawer_B_0", () => m.OnDrawerBrown(0));
-        Drawers(s.PopupChild((int)OBJ_PRF.DRAWER_BROWN, "DrawerBrownPopup"), "Drawer", "Drawer_B_0", 3, m.OnDrawerBrown);
-        s.Part("Shelf", w[4], "Shelf0", () => m.OnShelf(0));
-        Drawers(s.PopupChild((int)OBJ_PRF.SHELF, "ShelfPopup"), "Shelf", "Shelf0", 2, m.OnShelf);
+        Chests(s, m, 2, (int)OBJ_PRF.DRAWER_PINK, 3, (int)OBJ_PRF.DRAWER_BROWN, 4, (int)OBJ_PRF.SHELF);
     }
 
     // A chest: its image named as the stage code reads it, and one button a drawer (1 to count).

@@ -13,19 +13,6 @@ public static partial class Host
         return register;
     }
 
-    // The string-code pad: buttons 0 to 9 and its enter button.
-    static Button[] StringPad(GameObject parent, System.Action<int> push, UnityEngine.Events.UnityAction enter)
-    {
-        Button[] buttons = new Button[10];
-        for (int i = 0; i < 10; i++)
-        {
-            int d = i;
-            buttons[i] = Btn("StrBtn" + i, parent, () => push(d));
-        }
-        Btn("StrBtnEnter", parent, enter);
-        return buttons;
-    }
-
     //========================================
     // Scene2
     //========================================
@@ -87,12 +74,7 @@ public static partial class Host
 
         s.Part("Refrigerator", w[4], "Refrigerator0", () => m.OnRefrigerator(0));
         s.Part("Refrigerator", s.PopupChild(7, "RefrigeratorPopup"), "Refrigerator0", () => m.OnRefrigerator(1));
-        s.Part("DrawerPink", w[2], "Drawer_P_0", () => m.OnDrawerPink(0));
-        Drawers(s.PopupChild(8, "DrawerPinkPopup"), "Drawer", "Drawer_P_0", 2, m.OnDrawerPink);
-        s.Part("DrawerBrown", w[3], "Drawer_B_0", () => m.OnDrawerBrown(0));
-        Drawers(s.PopupChild(9, "DrawerBrownPopup"), "Drawer", "Drawer_B_0", 3, m.OnDrawerBrown);
-        s.Part("Shelf", w[4], "Shelf0", () => m.OnShelf(0));
-        Drawers(s.PopupChild(10, "ShelfPopup"), "Shelf", "Shelf0", 2, m.OnShelf);
+        Chests(s, m, 2, 8, 3, 9, 4, 10);
     }
 
     //========================================
@@ -217,7 +199,7 @@ public static partial class Host
         GameObject box = s.PopupChild(4, "WoodBoxPopup");
         s.Part("WoodBox", box, "WoodBox0", () => m.OnWoodBox(1));
         s.gDropItem[8] = s.Part("IronBall", box, "IronBall", () => m.OnWoodBox(3), false);
-        color.strBtns = StringPad(s.PopupChild(3, "StringPadPopup"), color.PushStrButton, color.PushStrEnterButton);
+        color.strBtns = Keypad(s.PopupChild(3, "StringPadPopup"), "StrBtn", color.PushStrButton, color.PushStrEnterButton);
 
         // The pot in its cage: the iron ball opens the cage, then four colour buttons.
         s.Part("Tsubomaru", w[2], "TubomaruCage_C_0", () => m.OnTsubomaru(0));
@@ -292,7 +274,7 @@ public static partial class Host
         s.Part("WoodBox", box, "WoodBox0", () => m.OnWoodBox(1));
         s.gDropItem[9] = s.Part("Hairdryer", box, "Hairdryer", () => m.OnWoodBox(3), false);
         s.gDestroy[3] = Obj("StringPad", s.PopupChild(3, "StringPadPopup"));
-        color.strBtns = StringPad(s.gDestroy[3], color.PushStrButton, color.PushStrEnterButton);
+        color.strBtns = Keypad(s.gDestroy[3], "StrBtn", color.PushStrButton, color.PushStrEnterButton);
 
         // The fridge: the ice, melted by the hair dryer, holds the coin.
         s.Part("Refrigerator", w[3], "Refrigerator0", () => m.OnRefrigerator(0));
@@ -317,11 +299,6 @@ public static partial class Host
         s.Part("TsuboBtnEnter", buttons, "TsuboBtnEnter", color.TsuboEnterButton);
         s.gDropItem[10] = s.Part("RagDoll", pot, "RagDoll_4_0", null, false);
 
-        s.Part("DrawerPink", w[1], "Drawer_P_0", () => m.OnDrawerPink(0));
-        Drawers(s.PopupChild(8, "DrawerPinkPopup"), "Drawer", "Drawer_P_0", 2, m.OnDrawerPink);
-        s.Part("DrawerBrown", w[2], "Drawer_B_0", () => m.OnDrawerBrown(0));
-        Drawers(s.PopupChild(9, "DrawerBrownPopup"), "Drawer", "Drawer_B_0", 3, m.OnDrawerBrown);
-        s.Part("Shelf", w[3], "Shelf0", () => m.OnShelf(0));
-        Drawers(s.PopupChild(10, "ShelfPopup"), "Shelf", "Shelf0", 2, m.OnShelf);
+        Chests(s, m, 1, 8, 2, 9, 3, 10);
     }
 }

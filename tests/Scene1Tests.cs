@@ -15,7 +15,7 @@ public class Scene1Tests : HostTest
         "ClockworkToy", "ItemPanels/ImgFrame1", "ItemPanels/ImgFrame1", "ToyPopup/Key", CloseEvent,
         "WoodBox", "ItemPanels/ImgFrame1", "ItemPanels/ImgFrame1", "WoodBoxPopup/Tweezers", CloseEvent,
         "Bottle", "ItemPanels/ImgFrame1", "ItemPanels/ImgFrame1", CloseItem,
-        "CashRegister", "BtnInt2", "BtnInt0", "BtnInt9", "BtnInt1", "BtnEnter", "RegisterPopup/Coin", CloseEvent,
+        "CashRegister", "BtnInt2", "BtnInt0", "BtnInt9", "BtnInt1", "BtnIntEnter", "RegisterPopup/Coin", CloseEvent,
         "PanelWalls1/ImageWall/UFOChatcher", "ItemPanels/ImgFrame2", "ItemPanels/ImgFrame2", CloseItem,
         "Tsubomaru", "TsuboBtn_L1", "TsuboBtn_R0", "TsuboBtn_R0", "TsuboBtn_R0", "TsuboBtnEnter",
     };
@@ -68,7 +68,7 @@ public class Scene1Tests : HostTest
         ToScene1();
         Taps("CashRegister", "BtnInt1", "BtnInt2");
         Assert.True(Find<Image>("int (0)").enabled);
-        Host.Tap("BtnEnter");
+        Host.Tap("BtnIntEnter");
         Assert.DoesNotContain(Enumerable.Range(0, 8), i => Find<Image>("int (" + i + ")").enabled);
         Assert.Equal("CashRegister0", Find<Image>("RegisterPopup/CashRegister").sprite.name);
         Host.Tap(CloseEvent);
