@@ -7,7 +7,6 @@ public class WebViewObject : MonoBehaviour
     public string sUrl;
     public int[] aMargins;
     public bool bVisible;
-    public bool bClosed;
     System.Action<string> callback;
 
     public void Init(System.Action<string> cb, bool transparent, string userAgent) { callback = cb; }
@@ -18,5 +17,5 @@ public class WebViewObject : MonoBehaviour
         Debug.Log("WebView margins " + left + ", " + top + ", " + right + ", " + bottom);
     }
     public void SetVisibility(bool visible) { bVisible = visible; Debug.Log("WebView visible " + visible); }
-    public void OnDestroy() { bVisible = false; bClosed = true; }
+    public void OnDestroy() { bVisible = false; }
 }

@@ -33,7 +33,6 @@ namespace UnityEngine
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
             go.transform.root.gameObject.bKeep = true;
         }
-        public static Object Instantiate(Object original) { return Engine.Instantiate(original); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
@@ -197,7 +196,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform Find(string path) { return FindChild(path); }
 
         internal bool MatchesPath(string[] path)
         {

@@ -17,7 +17,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction> lCalls = new List<UnityAction>();
         public void AddListener(UnityAction call) { lCalls.Add(call); }
-        public void RemoveAllListeners() { lCalls.Clear(); }
         public void Invoke() { foreach (UnityAction call in lCalls.ToArray()) call(); }
         internal override UnityEventBase Copy(Dictionary<object, object> map)
         {
