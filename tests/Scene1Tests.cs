@@ -105,6 +105,7 @@ public class Scene1Tests : HostTest
         Assert.Equal("Scene2", Scene);
         Assert.True(SoundMgr.Instance.audioBGM.isPlaying);
         Assert.Equal("GAME", SoundMgr.Instance.audioBGM.clip.name);
+        Assert.True(Find<NendUnityPlugin.AD.NendAdBanner>("NendAdMgr").bShown);
     }
 
     [Fact]
