@@ -3,7 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -109,12 +108,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (Component c in lComponents.ToArray())
-            {
-                MethodInfo m = Engine.FindMethod(c.GetType(), methodName);
-                if (m == null) continue;
-                m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
-            }
+            foreach (Component c in lComponents.ToArray()) Engine.Message(c, methodName, value);
         }
 
         // Active objects only; a name with '/' is a path of names down the hierarchy.
