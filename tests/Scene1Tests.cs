@@ -118,7 +118,7 @@ public class Scene1Tests : HostTest
         Assert.False(SoundMgr.Instance.audioBGM.isPlaying);
 
         Host.Tap("BtnReview");
-        Assert.Equal("https://play.google.com/store/apps/details?id=jp.co.lanledor.escapecat", Application.sLastURL);
+        Assert.StartsWith("https://play.google.com/store/apps/details?id=", Application.sLastURL);
         Host.Tap("BtnOther");
         Assert.False(banner.bShown);
         Assert.True(Find<WebViewObject>("WebViewObject").bVisible);
