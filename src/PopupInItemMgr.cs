@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -57,7 +58,8 @@ public class PopupInItemMgr : MonoBehaviour
     }
     public void ReturnPopupObject(GameObject parent, GameObject nowparent)
     {
-        foreach (Transform item in nowparent.transform)
+        // The children are listed first: moving one out while walking the live list skips the next.
+        foreach (Transform item in nowparent.transform.Cast<Transform>().ToList())
         {
             item.gameObject.SetActive(false);
             item.SetParent(parent.transform);

@@ -57,6 +57,11 @@ public class Scene1Tests : HostTest
         Assert.NotNull(GameObject.Find("ToyPopup/Key"));
         Host.Tap(CloseEvent);
 
+        // Closing hands back every object in the event popup, not every other one.
+        Taps("Hat", "WoodBox", CloseEvent, "CashRegister");
+        Assert.Equal(new[] { "RegisterPopup" }, Find<Transform>("EventPopupPanel/Window/Body").Cast<Transform>().Select(t => t.gameObject.name));
+        Host.Tap(CloseEvent);
+
         Host.Tap("RagDoll5");
         Assert.Equal("RagDoll_5_1", Frame("ItemPanelsTop", 5).sprite.name);
         Assert.Equal(2, Find<ItemPanelMgr>("ItemPanelMgr").RagDollGetCount);

@@ -203,6 +203,7 @@ namespace UnityEngine
             return true;
         }
 
-        public IEnumerator GetEnumerator() { return lChildren.ToArray().GetEnumerator(); }
+        // Live and by index, as in the engine: a child moved out inside the loop makes it skip the next one.
+        public IEnumerator GetEnumerator() { for (int i = 0; i < lChildren.Count; i++) yield return lChildren[i]; }
     }
 }
