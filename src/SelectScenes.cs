@@ -59,6 +59,7 @@ public class SelectScenes : MonoBehaviour {
       }
       //表示するシーンが、次のステージになったらそこでストップする
       if( clearStage + 1 < i) {
+        Destroy(tempObj);
         break;
       }
 

@@ -42,6 +42,8 @@ public class WebViewMgr : MonoBehaviour
 		Debug.Log ("WV Bottom " + Bottom);
 
 		// テスト用コールバックをアタッチ
+		// Taken off first, so a view shown again handles each message once.
+		RecievedMessageAction -= OnReceivedMessage;
 		RecievedMessageAction += OnReceivedMessage;
 
 		webViewObject = (new GameObject ("WebViewObject")).AddComponent<WebViewObject> ();
