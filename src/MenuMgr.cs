@@ -110,9 +110,9 @@ public class MenuMgr : MonoBehaviour
         Debug.Log ("OnSoundSet iSound " + isSound);
 
 		if (isSound == 2) {
-			SystemMonoBehaviour<SoundMgr>.Instance.PlayBGM (false, SoundID.GAME);
+			SoundMgr.Instance.PlayBGM (false, SoundID.GAME);
 		} else {
-			SystemMonoBehaviour<SoundMgr>.Instance.PlayBGM (true, SoundID.GAME);
+			SoundMgr.Instance.PlayBGM (true, SoundID.GAME);
 		}
         
     }
@@ -121,7 +121,7 @@ public class MenuMgr : MonoBehaviour
 	public void ChangeScene(string sceneName){
 		// Pop-ups close and dropped item images go before the scene changes.
 		CloseOtherPopup ();
-		SystemMonoBehaviour<CanvasUIMgr>.Instance.DestroyDropItemImageAll ();
+		CanvasUIMgr.Instance.DestroyDropItemImageAll ();
 
 		// The carried-over UI canvas is destroyed so the next scene does not keep it.
 		GameObject CanvasUIObj=GameObject.Find("CanvasUI(Clone)");

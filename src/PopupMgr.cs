@@ -32,7 +32,7 @@ public class PopupMgr : MonoBehaviour {
 		// replay.
 		if (popupState == state) return;		
 
-		SystemMonoBehaviour<SoundMgr>.Instance.PlaySE (SoundID.OPEN);
+		SoundMgr.Instance.PlaySE (SoundID.OPEN);
 
 		popupState = state;
 

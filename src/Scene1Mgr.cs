@@ -67,7 +67,7 @@ public class Scene1Mgr : SceneMgr
 
         // Saved items are put back into the item frames in stored order. Empty and null slots are
         // skipped so gaps in the saved array do not create blank frames.
-        string[] init_item = SystemMonoBehaviour<GameDataMgr>.Instance.gamedata.aItem;
+        string[] init_item = GameDataMgr.Instance.gamedata.aItem;
         foreach (string item in init_item)
         {
             if (item == string.Empty)
@@ -85,7 +85,7 @@ public class Scene1Mgr : SceneMgr
 
         // Saved dolls go to the top frame the same way. This keeps RagDollGetCount in step with
         // what the player already collected.
-        string[] init_Ragdoll = SystemMonoBehaviour<GameDataMgr>.Instance.gamedata.aDolls;
+        string[] init_Ragdoll = GameDataMgr.Instance.gamedata.aDolls;
         foreach (string item in init_Ragdoll)
         {
             if (item == string.Empty)

@@ -52,7 +52,7 @@ public class StageClearMgr : AdfurikunMgr
       
 		// Keeps only digits of the scene name, for example "Scene3" gives "3"; a name with no
 		// digit makes int.Parse throw.
-		string stageNum = Regex.Replace(SystemMonoBehaviour<CanvasUIMgr>.Instance.sceneName, @"[^\d]", "");
+		string stageNum = Regex.Replace(CanvasUIMgr.Instance.sceneName, @"[^\d]", "");
 
 		int clearStagePrefs = PlayerPrefs.GetInt ("clearStage");
 		int targetScene = int.Parse (stageNum);
@@ -74,10 +74,10 @@ public class StageClearMgr : AdfurikunMgr
 	public void OnMaskFinish()
 	{
 		// BGMを止める
-		SystemMonoBehaviour<SoundMgr>.Instance.PlayBGM(false, SoundID.GAME);
+		SoundMgr.Instance.PlayBGM(false, SoundID.GAME);
 
 		// 鍵をすべて手に入れた音を鳴らす
-		SystemMonoBehaviour<SoundMgr>.Instance.PlaySE(SoundID.GET);
+		SoundMgr.Instance.PlaySE(SoundID.GET);
 
 		// 画像を切り替えて演出開始
 		StageClearImgs ();
@@ -194,11 +194,11 @@ public class StageClearMgr : AdfurikunMgr
     public void ClearPopup() {
         //ステージクリアウィンドウ表示
 
-		if (SystemMonoBehaviour<CanvasUIMgr>.Instance.sceneName == "Scene5") {
+		if (CanvasUIMgr.Instance.sceneName == "Scene5") {
 			// Scene5 is the last stage: it goes to the ending instead of the clear window.
-			SystemMonoBehaviour<CanvasUIMgr>.Instance.DestroyDropItemImageAll ();
+			CanvasUIMgr.Instance.DestroyDropItemImageAll ();
 			//UIを消して、エンディングシーンへ
-			SystemMonoBehaviour<CanvasUIMgr>.Instance.CanvasUI.SetActive (false);
+			CanvasUIMgr.Instance.CanvasUI.SetActive (false);
 			SceneManager.LoadScene ("Ending");
 		} else {
 			gStageClearWindow.SetActive (true);
@@ -212,7 +212,7 @@ public class StageClearMgr : AdfurikunMgr
 		//動画再生
 		if (adfrikunMgr.isPreparedMovie ()) {
 			// BGM stops before the movie; OnNext restarts it.
-			SystemMonoBehaviour<SoundMgr>.Instance.PlayBGM(false, SoundID.GAME);
+			SoundMgr.Instance.PlayBGM(false, SoundID.GAME);
 
 			adfrikunMgr.PlayMovie ();
 		} else {
@@ -267,10 +267,10 @@ public class StageClearMgr : AdfurikunMgr
 
 	public void OnNext() {
         // Next stage number is the current digits plus one, for example "Scene2" loads "Scene3".
-        string stageNum = int.Parse(Regex.Replace(SystemMonoBehaviour<CanvasUIMgr>.Instance.sceneName, @"[^\d]", "")) + 1 + "";
+        string stageNum = int.Parse(Regex.Replace(CanvasUIMgr.Instance.sceneName, @"[^\d]", "")) + 1 + "";
 
 		SceneManager.LoadScene("Scene"+stageNum);
-		SystemMonoBehaviour<SoundMgr>.Instance.PlayBGM(true, SoundID.GAME);
+		SoundMgr.Instance.PlayBGM(true, SoundID.GAME);
 
         nendAd.ShowNendBanner();
 	}
