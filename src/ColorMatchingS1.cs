@@ -39,7 +39,7 @@ public class ColorMatchingS1 : MonoBehaviour
 		{
 			string obj = "int (" + k + ")";
             // Display slots are found by child names "int (0)" to "int (7)".
-            gDispInt[k] = (gImputResPanel.transform.FindChild(obj)).gameObject;
+            gDispInt[k] = gImputResPanel.transform.FindChild(obj).gameObject;
 		}	
 
 		r_buttonColor [0] = R_COLOR_RED;
@@ -115,7 +115,6 @@ public class ColorMatchingS1 : MonoBehaviour
 		iPushCnt = 0;
 		aPushNum = new string[8];
 
-		Sprite[] intImg = Resources.LoadAll<Sprite> ("Textures/Game/CashRegisterDispInt");
 		for(int k = 0;gDispInt.Length > k;k++){
 			gDispInt [k].GetComponent<Image> ().sprite = null;
 			gDispInt [k].GetComponent<Image>().enabled = false;

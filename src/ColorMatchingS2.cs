@@ -132,8 +132,6 @@ public class ColorMatchingS2 : MonoBehaviour
         // A fresh array is used because null entries mark unused slots for both display and Enter.
         aPushNum = new string[8];
 
-        Sprite[] sprites = Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
-
         for (int i = 0; gDispInt.Length > i  ; i++)
         {
             Image img = gDispInt[i].GetComponent<Image>();

@@ -162,7 +162,6 @@ public class ColorMatchingS3 : MonoBehaviour
 		// PushIntButton.
 		iPushCnt = 0;
 		aPushNum = new string[8];
-		Sprite[] loadSprites = Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
 
 		// 入力ボードを全て空にする配列ループ
 		for (int i = 0; gDispInt.Length > i; i++) {

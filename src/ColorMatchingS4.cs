@@ -124,8 +124,6 @@ public class ColorMatchingS4 : MonoBehaviour
         // A new array is allocated so every slot goes back to null, which is what PushIntButton's
         // skip check tests for.
         aPushNum = new string[8];
-        //入力した数字をスロットに表示
-        Sprite[] sImageDispInt = Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
         for (int j = 0; j < gDispInt.Length; j++)
         {
             Image img = gDispInt[j].GetComponent<Image>();

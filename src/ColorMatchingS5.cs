@@ -104,9 +104,6 @@ public class ColorMatchingS5 : MonoBehaviour
 		iPushCnt = 0;
 		aPushNum = new string[8];
 
-		//スプライトのリソースパスを取得　0～9の画像
-		Sprite[] sprs = Resources.LoadAll<Sprite>("Textures/Game/CashRegisterDispInt");
-
 		for (int cnt = 0; gDispInt.Length > cnt; cnt ++) {
 			Image img = gDispInt [cnt].GetComponent<Image> ();
 			img.sprite = null;

@@ -98,8 +98,7 @@ public class HintMgr : AdfurikunMgr
             }
         }
         // 2) 문자 표기
-        string work = CanvasUIMgr.Instance.hintElements[count];
-        textHint.text = work;
+        textHint.text = CanvasUIMgr.Instance.hintElements[count];
 
         // 광고 통계 데이터 전송
         AdBrixManager.Instance.AdbrxfirstTimeExperience(SceneManager.GetActiveScene().name +"_Hint_"+ count );

@@ -37,9 +37,7 @@ public class ItemPanelMgr : MonoBehaviour
         popupMgrItem = GameObject.Find("ItemPopupPanel").GetComponent<PopupMgr>();
 
         // 아이템 팝업 결과
-        var work3 = GameObject.Find("ItemPopupPanel").transform;
-        var work4 = work3.FindChild("Window/Body/PopupInImg");
-        PopupInImg = work4.GetComponent<Image>();
+        PopupInImg = GameObject.Find("ItemPopupPanel").transform.FindChild("Window/Body/PopupInImg").GetComponent<Image>();
     }
     // The bottom frames are set up in Awake, before Scene1Mgr.Start puts saved items back into them.
     void Awake()
@@ -50,8 +48,7 @@ public class ItemPanelMgr : MonoBehaviour
         // slots.
         for (int i = 0, icnt = imgItem.Count(); i < icnt; i++)
         {
-            int work1 = i + 1; 
-            GameObject item = weekItemFrame.transform.FindChild("ImgFrame" + work1).gameObject;
+            GameObject item = weekItemFrame.transform.FindChild("ImgFrame" + (i + 1)).gameObject;
             imgItem[i] = item.transform.FindChild("imgItem").GetComponent<Image>();
             // 버튼 처리
             var tmp = i;
@@ -100,15 +97,14 @@ public class ItemPanelMgr : MonoBehaviour
             work = imgItem[ibtnId].sprite.name;
 
             // 소지품 조합 이벤트에 입력
-            bool reChk = this.ItemMatchEventMgr.EventChkAndExcute(work);
             // True means the event handled the tap, so no popup opens.
-            if (reChk)
+            if (this.ItemMatchEventMgr.EventChkAndExcute(work))
             {
                 //위의 내용이 실행된 경우, 계속하지 않는다. 
                 return;
             }
 
-            PopupInImg.sprite = Resources.Load<Sprite>("Textures/Game/" + work); ;
+            PopupInImg.sprite = Resources.Load<Sprite>("Textures/Game/" + work);
 
             // 팝업화면 표기
             popupMgrItem.PopupPlay(PopupMgr.POPUP.ITEM);
@@ -183,10 +179,8 @@ public class ItemPanelMgr : MonoBehaviour
             // 화면에 표시되어 있는 경우만 비교
             if (imgItem[i].enabled)
             {
-
-                string work = imgItem[i].sprite.name;
                 // 제거하고 싶은 이름과 같으면 제거
-                if (sDeleteimgName == work)
+                if (sDeleteimgName == imgItem[i].sprite.name)
                 {
                     imgItem[i].enabled = false;
                     imgItem[i].sprite.name = null;

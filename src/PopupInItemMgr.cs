@@ -24,9 +24,7 @@ public class PopupInItemMgr : MonoBehaviour
         popupMgrItem = GameObject.Find("ItemPopupPanel").GetComponent<PopupMgr>();
 
         // 아이템 팝업 결과
-        var work3 = GameObject.Find("ItemPopupPanel").transform;
-        var work4 = work3.FindChild("Window/Body/PopupInImg");
-        PopupInImage = work4.GetComponent<Image>();
+        PopupInImage = GameObject.Find("ItemPopupPanel").transform.FindChild("Window/Body/PopupInImg").GetComponent<Image>();
 
         // 이벤트 팝업 결과 출력 위치를 결정하기 위해 취득
         gPopupObj = GameObject.Find("EventPopupPanel").transform.FindChild("Window/Body").gameObject;
@@ -94,11 +92,8 @@ public class PopupInItemMgr : MonoBehaviour
         if (eventObj.transform.parent.name != gPopupObj.name) return null;
 
         // 반환된 이미지들을 얻고, 화상 이름을 반환한다
-        var work = eventObj.transform.FindChild(objName).transform.GetComponent<Image>();
-        var workSpriteName = work.sprite.name;
-
         //표시되고 있는 아이템의 이미지 이름을 반환 값으로 한다
-        return workSpriteName;
+        return eventObj.transform.FindChild(objName).GetComponent<Image>().sprite.name;
     }
     /// <summary>
     /// Same logic as ActiveObjPopupItemName.
@@ -113,11 +108,8 @@ public class PopupInItemMgr : MonoBehaviour
 
 
         // 반환된 이미지들을 얻고, 화상 이름을 반환한다
-        var work = eventObj.transform.FindChild(objName).transform.GetComponent<Image>();
-        var workSpriteName = work.sprite.name;
-
         //표시되고 있는 아이템의 이미지 이름을 반환 값으로 한다
-        return workSpriteName;
+        return eventObj.transform.FindChild(objName).GetComponent<Image>().sprite.name;
 
     }
 

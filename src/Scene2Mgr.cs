@@ -98,7 +98,7 @@ public class Scene2Mgr : SceneMgr
 	void Start ()
 	{
 		//CanvasUI Panelを生成
-		GameObject CanvasUI = (GameObject)Instantiate( //Instantiateでオブジェクトを生成する
+		Instantiate( //Instantiateでオブジェクトを生成する
 			Resources.Load ("Prefabs/CanvasUI"), new Vector3 (-50, 0, 0), Quaternion.identity); //クラスのnewではないので注意
 
 		// CanvasUIMgrの初期化メソッドを読み出す

@@ -34,8 +34,7 @@ public class Scene3Mgr : SceneMgr
     {
         // The canvas prefab must be instantiated before CanvasUIMgr.Instance is used, because the
         // lines below configure that instance.
-        GameObject canvasResource = Resources.Load("Prefabs/CanvasUI") as GameObject;
-        GameObject CanvasUI = Instantiate(canvasResource, new Vector3(-50, 0, 0), Quaternion.identity);
+        Instantiate(Resources.Load("Prefabs/CanvasUI"), new Vector3(-50, 0, 0), Quaternion.identity);
         CanvasUIMgr.Instance.Initialize();
         CanvasUIMgr.Instance.wallNo = CanvasUIMgr.WallType.RIGHT;
         CanvasUIMgr.Instance.DisplayWall();

@@ -50,7 +50,7 @@ public class SelectScenes : MonoBehaviour {
     // clearStage 2 lists stages 1–3, and stages 1 and 2 use the "_new" sprite.
     for (int i = 1; i < scenesCount + 1; i += 1) {
       //Prefab～その２
-      GameObject tempObj = Instantiate(sceneBtnPrefab) as GameObject;
+      GameObject tempObj = Instantiate(sceneBtnPrefab);
       //Prefab＃画像切り替え①非クリアならはじめはNEW、クリア後はCLEAR
       Image sBtnImg = tempObj.transform.GetComponent<Image>();
       sBtnImg.sprite = Resources.Load<Sprite>("Textures/Common/btn_stage_" + i );
@@ -78,7 +78,7 @@ public class SelectScenes : MonoBehaviour {
     //ステージをクリアしたら、エンディングのボタンをここに動的に追加する
     //最大ステージだったら
     if (clearStage == scenesCount) {
-      GameObject tempObj = Instantiate(sceneBtnPrefab) as GameObject;
+      GameObject tempObj = Instantiate(sceneBtnPrefab);
       tempObj.transform.SetParent(gButtonsParent.transform, false);
       tempObj.transform.localScale = new Vector3(1f, 1f, 1f);
 

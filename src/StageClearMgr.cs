@@ -109,7 +109,7 @@ public class StageClearMgr : AdfurikunMgr
 			int rogNum = k + 1;
 			// Frames are found by name "ImgFrame1" to "ImgFrame5", matching the five slots of
 			// imgItem.
-			GameObject Active = (GameObject.Find("ItemPanelsTop").transform.FindChild("ImgFrame" + rogNum)).gameObject;
+			GameObject Active = GameObject.Find("ItemPanelsTop").transform.FindChild("ImgFrame" + rogNum).gameObject;
 			imgItem[k] = Active.transform.FindChild("imgItem").gameObject.GetComponent<Image>();
 			uTools.TweenColor TWColor=Active.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenColor>();
 			TWColor.from=new Color(1.0f,1.0f,1.0f);
@@ -122,7 +122,7 @@ public class StageClearMgr : AdfurikunMgr
 		for (int k = 0; k < imgItem.Length; k++)
 		{
 			int rogNum = k + 1;
-			GameObject Active = ( GameObject.Find("ItemPanelsTop").transform.FindChild("ImgFrame" + rogNum)).gameObject;
+			GameObject Active = GameObject.Find("ItemPanelsTop").transform.FindChild("ImgFrame" + rogNum).gameObject;
 			imgItem[k] = Active.transform.FindChild("imgItem").gameObject.GetComponent<Image>();
 			uTools.TweenPosition TWPos=Active.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenPosition>();
 			uTools.TweenScale TWScale = Active.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenScale>();
@@ -227,9 +227,9 @@ public class StageClearMgr : AdfurikunMgr
 	private void MovieRewardCallback (System.Collections.ArrayList vars) 
 	{
 		// vars holds status, ad key and mediation key in that order.
-		int		status	= ((int) vars [0]);// 動画再生タイミング
-		string 	appID 	= ((string) vars [1]);// 広告キー
-		string 	adnetID	= ((string) vars [2]);// メディエーションキー
+		int		status	= (int) vars [0];// 動画再生タイミング
+		string 	appID 	= (string) vars [1];// 広告キー
+		string 	adnetID	= (string) vars [2];// メディエーションキー
 
 		AdfurikunMovieRewardUtility.ADF_MovieStatus adfStatus = (AdfurikunMovieRewardUtility.ADF_MovieStatus) status;
 

@@ -64,11 +64,11 @@ public class WebViewMgr : MonoBehaviour
 	/// Example: margin 230 on a 1920-pixel-high screen gives 230*1920/1136 = 388.
 	/// </summary>
 	public int PixelOnDevices(int margin, ORIENTATION HorW){
-		float result = (float)margin;
+		float result = margin;
 		if(HorW == ORIENTATION.HEIGHT){
-			result = margin * ((float)Screen.height/THIS_HEIGHT_PX);
+			result = margin * (Screen.height/THIS_HEIGHT_PX);
 		}else{
-			result = margin * ((float)Screen.width/THIS_WIDTH_PX);
+			result = margin * (Screen.width/THIS_WIDTH_PX);
 		}
 		// The cast truncates toward zero.
 		return (int)result;
