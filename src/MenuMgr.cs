@@ -20,9 +20,9 @@ public class MenuMgr : MonoBehaviour
 	{
 		nendAd = GameObject.Find ("NendAdMgr").GetComponent<NendAdMgr> ();
 		// 2 means sound off; any other value, including the unset default 0, means on.
-		int isSound = PlayerPrefs.GetInt("setSound");
+		int iSound = PlayerPrefs.GetInt("setSound");
 
-		if (isSound == 2) toggleSound.isOn = false;
+		if (iSound == 2) toggleSound.isOn = false;
 		else toggleSound.isOn = true;
 	}
 	void Update(){
@@ -30,12 +30,10 @@ public class MenuMgr : MonoBehaviour
 	//ポップアップを閉じる
 
 	private void CloseOtherPopup(){
-		// Names of the two panels are swapped against the variables, but both are reversed so the
-		// effect is the same.
-		PopupMgr itemPopupMgr = GameObject.Find ("EventPopupPanel").GetComponent<PopupMgr> (); 
-		PopupMgr eventPopupMgr = GameObject.Find ("ItemPopupPanel").GetComponent<PopupMgr> ();
-		itemPopupMgr.PopupPlayReverse();
+		PopupMgr eventPopupMgr = GameObject.Find ("EventPopupPanel").GetComponent<PopupMgr> (); 
+		PopupMgr itemPopupMgr = GameObject.Find ("ItemPopupPanel").GetComponent<PopupMgr> ();
 		eventPopupMgr.PopupPlayReverse();
+		itemPopupMgr.PopupPlayReverse();
 	}
 
 	public void OnStageClear(){
@@ -100,16 +98,16 @@ public class MenuMgr : MonoBehaviour
 
 
     public void OnSoundSet() {
-        int isSound;
+        int iSound;
         if(toggleSound.isOn == true){
-            isSound = 1;
+            iSound = 1;
 		} else {
-			isSound = 2;
+			iSound = 2;
 		}
-        PlayerPrefs.SetInt("setSound", isSound);
-        Debug.Log ("OnSoundSet iSound " + isSound);
+        PlayerPrefs.SetInt("setSound", iSound);
+        Debug.Log ("OnSoundSet iSound " + iSound);
 
-		if (isSound == 2) {
+		if (iSound == 2) {
 			SoundMgr.Instance.PlayBGM (false, SoundID.GAME);
 		} else {
 			SoundMgr.Instance.PlayBGM (true, SoundID.GAME);
