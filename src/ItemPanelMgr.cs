@@ -43,17 +43,17 @@ public class ItemPanelMgr : MonoBehaviour
     void Awake()
     {
         // 하단의 아이템 프레임
-        GameObject weekItemFrame = GameObject.Find("ItemPanels");
+        GameObject itemPanels = GameObject.Find("ItemPanels");
         // This expects children ImgFrame1 to ImgFrame5 under ItemPanels, one for each of the five
         // slots.
         for (int i = 0, icnt = imgItem.Count(); i < icnt; i++)
         {
-            GameObject item = weekItemFrame.transform.FindChild("ImgFrame" + (i + 1)).gameObject;
+            GameObject item = itemPanels.transform.FindChild("ImgFrame" + (i + 1)).gameObject;
             imgItem[i] = item.transform.FindChild("imgItem").GetComponent<Image>();
             // 버튼 처리
             var tmp = i;
-            Button tgl = item.transform.GetComponent<Button>();
-            tgl.onClick.AddListener(() => OnButtonSetPopup(tmp));
+            Button button = item.transform.GetComponent<Button>();
+            button.onClick.AddListener(() => OnButtonSetPopup(tmp));
         }
     }
     // Update is called once per frame
@@ -88,23 +88,23 @@ public class ItemPanelMgr : MonoBehaviour
             return;
         bPopup = false;
         // 画像名格纳
-        string work = string.Empty;
+        string imgName = string.Empty;
 
         // 눌려진 프레임의 화상이 있으면, 팝업
         if (imgItem[ibtnId].enabled)
         {
             // 화상이름을 전개
-            work = imgItem[ibtnId].sprite.name;
+            imgName = imgItem[ibtnId].sprite.name;
 
             // 소지품 조합 이벤트에 입력
             // True means the event handled the tap, so no popup opens.
-            if (this.ItemMatchEventMgr.EventChkAndExcute(work))
+            if (this.ItemMatchEventMgr.EventChkAndExcute(imgName))
             {
                 //위의 내용이 실행된 경우, 계속하지 않는다. 
                 return;
             }
 
-            PopupInImg.sprite = Resources.Load<Sprite>("Textures/Game/" + work);
+            PopupInImg.sprite = Resources.Load<Sprite>("Textures/Game/" + imgName);
 
             // 팝업화면 표기
             popupMgrItem.PopupPlay(PopupMgr.POPUP.ITEM);
@@ -115,27 +115,27 @@ public class ItemPanelMgr : MonoBehaviour
     public void PutItemInTopFrame(string imgName)
     {
         //「_번호」의 번호 부분을 꺼낸다
-        string[] work1 = imgName.Split('_');
+        string[] imgNameParts = imgName.Split('_');
         //_アンダーバーの次の데이터を整数化する
-        int workIntChk = int.Parse(work1[1]);
+        int iDollNo = int.Parse(imgNameParts[1]);
 
         //상단 프레임의 수만큼 루프시켜 번호를 체크
         for (int i = 0, icnt = gTopItemFrames.Length; i < icnt; i++)
         {
             //台もと（背景）の画像名を「_」で分解して番号を取る
-            string workimgname = gTopItemFrames[i].transform.FindChild("bg").GetComponent<Image>().sprite.name;
-            string[] work2 = workimgname.Split('_');
-            int iChkInt = int.Parse(work2[1]);
+            string bgName = gTopItemFrames[i].transform.FindChild("bg").GetComponent<Image>().sprite.name;
+            string[] bgNameParts = bgName.Split('_');
+            int iFrameNo = int.Parse(bgNameParts[1]);
 
-            Image work = gTopItemFrames[i].transform.FindChild("imgItem").GetComponent<Image>();
+            Image frameImg = gTopItemFrames[i].transform.FindChild("imgItem").GetComponent<Image>();
             //番号が一致する时に中身を入れる
-            if (workIntChk == iChkInt)
+            if (iDollNo == iFrameNo)
             {
 
-                work.sprite = Resources.Load<Sprite>("Textures/Game/" + imgName);
-                work.enabled = true;
+                frameImg.sprite = Resources.Load<Sprite>("Textures/Game/" + imgName);
+                frameImg.enabled = true;
                 // 위치조정
-                work.preserveAspect = true;
+                frameImg.preserveAspect = true;
 
                 // This counts only placements that matched a frame.
                 RagDollGetCount++;

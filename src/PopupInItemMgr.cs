@@ -69,9 +69,9 @@ public class PopupInItemMgr : MonoBehaviour
     }
     public void SetPopupChildImg(GameObject parent, string childName, string imagename)
     {
-        Image weekEventImg = parent.transform.FindChild(childName).GetComponent<Image>();
-        weekEventImg.sprite = Resources.Load<Sprite>("Textures/Game/" + imagename);
-        weekEventImg.preserveAspect = true;
+        Image childImg = parent.transform.FindChild(childName).GetComponent<Image>();
+        childImg.sprite = Resources.Load<Sprite>("Textures/Game/" + imagename);
+        childImg.preserveAspect = true;
     }
 
 
