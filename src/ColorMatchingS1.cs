@@ -37,9 +37,9 @@ public class ColorMatchingS1 : MonoBehaviour
 	{
 		for (int k = 0; k < gDispInt.Length; k++) 
 		{
-			string obj = "int (" + k + ")";
+			string dispName = "int (" + k + ")";
             // Display slots are found by child names "int (0)" to "int (7)".
-            gDispInt[k] = gImputResPanel.transform.FindChild(obj).gameObject;
+            gDispInt[k] = gImputResPanel.transform.FindChild(dispName).gameObject;
 		}	
 
 		r_buttonColor [0] = R_COLOR_RED;

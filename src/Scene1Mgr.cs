@@ -59,11 +59,11 @@ public class Scene1Mgr : SceneMgr
         this.StageClearMgr = GameObject.Find("StageClear").GetComponent<StageClearMgr>();
         popupMgrClear = GameObject.Find("StageClear").transform.FindChild("StageClearPopup").GetComponent<PopupMgr>();
 
-		Button btn1 = GameObject.Find("ItemPopupPanel").transform.FindChild("Window/BtnClose").GetComponent<Button>();
-        btn1.onClick.AddListener(() => { OnItemPopupClose(); });
+		Button itemClose = GameObject.Find("ItemPopupPanel").transform.FindChild("Window/BtnClose").GetComponent<Button>();
+        itemClose.onClick.AddListener(() => { OnItemPopupClose(); });
 
-        Button btn2 = GameObject.Find("EventPopupPanel").transform.FindChild("Window/BtnClose").GetComponent<Button>();
-        btn2.onClick.AddListener(() => { OnEventPopupClose(); });
+        Button eventClose = GameObject.Find("EventPopupPanel").transform.FindChild("Window/BtnClose").GetComponent<Button>();
+        eventClose.onClick.AddListener(() => { OnEventPopupClose(); });
 
         // Saved items are put back into the item frames in stored order. Empty and null slots are
         // skipped so gaps in the saved array do not create blank frames.

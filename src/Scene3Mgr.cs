@@ -100,33 +100,33 @@ public class Scene3Mgr : SceneMgr
 
     public void OnWallShelf(int i)
     {
-        // An index outside 0..3 leaves gName empty, and the popup still opens with that name.
-        string gName = string.Empty;
+        // An index outside 0..3 leaves imgName empty, and the popup still opens with that name.
+        string imgName = string.Empty;
         switch (i)
         {
             case 0:
-                gName = "Wall_Car";
+                imgName = "Wall_Car";
                 break;
             case 1:
-                gName = "Wall_Flower";
+                imgName = "Wall_Flower";
                 break;
             case 2:
-                gName = "Wall_Trumpet";
+                imgName = "Wall_Trumpet";
                 break;
             case 3:
-                gName = "Wall_SandClock";
+                imgName = "Wall_SandClock";
                 break;
         }
 
         // The item popup opens before its image is set, and this order is the same in every
         // handler.
         popupMgrItem.PopupPlay(PopupMgr.POPUP.ITEM);
-        popupInItemMgr.SetPopupInImage(gPopupInImg, gName);
+        popupInItemMgr.SetPopupInImage(gPopupInImg, imgName);
     }//OnWallShelf()
 
     public void OnRagDoll(int i)
     {
-        string gName = string.Empty;
+        string imgName = string.Empty;
         switch (i)
         {
             case 0:
@@ -137,12 +137,12 @@ public class Scene3Mgr : SceneMgr
                 Destroy(gDestroy[2]);
                 Destroy(gDestroy[3]);
                 CanvasUIMgr.Instance.bHintArr[0] = true;
-                gName = "RagDoll/RagDoll_5_1";
+                imgName = "RagDoll/RagDoll_5_1";
                 break;
             case 1:
                 Destroy(gDestroy[0]);
                 CanvasUIMgr.Instance.bHintArr[1] = true;
-                gName = "RagDoll/RagDoll_3_1";
+                imgName = "RagDoll/RagDoll_3_1";
                 break;
             case 2:
                 // Case 2 is reached from inside the event popup, so that popup is reversed and its
@@ -151,16 +151,16 @@ public class Scene3Mgr : SceneMgr
                 OnEventPopupClose();
                 CanvasUIMgr.Instance.bHintArr[2] = true;
                 gDropItem[1].transform.gameObject.GetComponent<Image>().enabled = false;
-                gName = "RagDoll/RagDoll_1_0";
+                imgName = "RagDoll/RagDoll_1_0";
                 break;
         }
 
 
-        Debug.Log(gName);
+        Debug.Log(imgName);
 
         popupMgrItem.PopupPlay(PopupMgr.POPUP.ITEM);
-        popupInItemMgr.SetPopupInImage(gPopupInImg, gName);
-        itemPanelMgr.PutItemInTopFrame(gName);
+        popupInItemMgr.SetPopupInImage(gPopupInImg, imgName);
+        itemPanelMgr.PutItemInTopFrame(imgName);
 
         // The clear check runs after every doll pickup, so StageClear fires on whichever of the
         // five dolls is taken last.

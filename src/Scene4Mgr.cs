@@ -64,15 +64,15 @@ public class Scene4Mgr : SceneMgr
 		popupMgrClear = GameObject.Find ("StageClear").transform.FindChild ("StageClearPopup").GetComponent<PopupMgr> ();	// ステージクリアポップアップを管理するスクリプト
 
 		//ポップアップのクローズボタンコンポーネント
-		Button bPopupItemClose = GameObject.Find ("ItemPopupPanel").transform.FindChild ("Window/BtnClose").GetComponent<Button> ();	// ポップアップの閉じるボタン
+		Button btnPopupItemClose = GameObject.Find ("ItemPopupPanel").transform.FindChild ("Window/BtnClose").GetComponent<Button> ();	// ポップアップの閉じるボタン
 		// Closing the item popup clears its sprite so the next popup never briefly shows the
 		// previous item.
-		bPopupItemClose.onClick.AddListener (() => this.OnItemPopupClose ());
+		btnPopupItemClose.onClick.AddListener (() => this.OnItemPopupClose ());
 
-		Button bPopupEventClose = GameObject.Find ("EventPopupPanel").transform.FindChild ("Window/BtnClose").GetComponent<Button> ();	// ポップアップの閉じるボタン
+		Button btnPopupEventClose = GameObject.Find ("EventPopupPanel").transform.FindChild ("Window/BtnClose").GetComponent<Button> ();	// ポップアップの閉じるボタン
 		// Closing the event popup hands the borrowed child object back to gPopupObjRetnParent, so
 		// it can be lent to the popup again later.
-		bPopupEventClose.onClick.AddListener (() => this.OnEventPopupClose ());
+		btnPopupEventClose.onClick.AddListener (() => this.OnEventPopupClose ());
 	}
 
 

@@ -457,17 +457,17 @@ public class Scene5Mgr : SceneMgr {
     // The chosen drawer image toggles. If i = 2 and the current sprite is "Drawer_P_1", it loads
     // "Drawer_P_2"; tapping 2 again loads "Drawer_P_0". Only i from 0 to childCount can match. The
     // check relies on the loaded sprite's name equaling its file name.
-    Image iSample = gPopupChild[8].transform.FindChild("Drawer").GetComponent<Image>();
+    Image img = gPopupChild[8].transform.FindChild("Drawer").GetComponent<Image>();
     string str = "Drawer_P_0";
 
     for (int j = 0; iCount + 1 > j; j++) {
       //もしiと等しいまたはiがからのときに前回の画像を再び読み込まないなら
-      if (i == j && iSample.sprite.name != "Drawer_P_" + i) {
+      if (i == j && img.sprite.name != "Drawer_P_" + i) {
         //正しい動的要素の画像をロードする
         str = "Drawer_P_" + i;
       }
     }
-    iSample.sprite = Resources.Load<Sprite>("Textures/Game/" + str);
+    img.sprite = Resources.Load<Sprite>("Textures/Game/" + str);
   }
 
   public void OnDrawerBrown(int i) {
@@ -480,17 +480,17 @@ public class Scene5Mgr : SceneMgr {
     //そのポップアップの画像の反映回数分回す
     int iCount = gPopupChild[9].transform.FindChild("Drawer").transform.childCount;
     // Same toggle rule as OnDrawerPink, with the "Drawer_B_" prefix.
-    Image iSample = gPopupChild[9].transform.FindChild("Drawer").GetComponent<Image>();
+    Image img = gPopupChild[9].transform.FindChild("Drawer").GetComponent<Image>();
     string str = "Drawer_B_0";
 
     for (int j = 0; iCount + 1 > j; j++) {
       //もしiと等しいまたはiがからのときに前回の画像を再び読み込まないなら
-      if (i == j && iSample.sprite.name != "Drawer_B_" + i) {
+      if (i == j && img.sprite.name != "Drawer_B_" + i) {
         //正しい動的要素の画像をロードする
         str = "Drawer_B_" + i;
       }
     }
-    iSample.sprite = Resources.Load<Sprite>("Textures/Game/" + str);
+    img.sprite = Resources.Load<Sprite>("Textures/Game/" + str);
   }
   public void OnShelf(int i) {
     //このポップアップスクリプトを使う
@@ -502,16 +502,16 @@ public class Scene5Mgr : SceneMgr {
     //そのポップアップの画像の反映回数分回す
     int iCount = gPopupChild[10].transform.FindChild("Shelf").transform.childCount;
     // Same toggle rule as OnDrawerPink, with the "Shelf" prefix.
-    Image iSample = gPopupChild[10].transform.FindChild("Shelf").GetComponent<Image>();
+    Image img = gPopupChild[10].transform.FindChild("Shelf").GetComponent<Image>();
     string str = "Shelf0";
 
     for (int j = 0; iCount + 1 > j; j++) {
       //もしiと等しいまたはiがからのときに前回の画像を再び読み込まないなら
-      if (i == j && iSample.sprite.name != "Shelf" + i) {
+      if (i == j && img.sprite.name != "Shelf" + i) {
         //正しい動的要素の画像をロードする
         str = "Shelf" + i;
       }
     }
-    iSample.sprite = Resources.Load<Sprite>("Textures/Game/" + str);
+    img.sprite = Resources.Load<Sprite>("Textures/Game/" + str);
   }
 }

@@ -43,10 +43,10 @@ public class StageClearMgr : AdfurikunMgr
 		//アドフリくんを使用する為の初期化
 		adfrikunMgr.AdfrikunInit();
 
-        Transform TAllPopepanel = GameObject.Find ("PopupCanvas").transform;
+        Transform popupCanvas = GameObject.Find ("PopupCanvas").transform;
 		// Both item and event pop-ups are closed so none stays over the clear mask.
-		TAllPopepanel.FindChild ("EventPopupPanel").GetComponent<PopupMgr> ().PopupPlayReverse ();
-		TAllPopepanel.FindChild ("ItemPopupPanel").GetComponent<PopupMgr> ().PopupPlayReverse ();
+		popupCanvas.FindChild ("EventPopupPanel").GetComponent<PopupMgr> ().PopupPlayReverse ();
+		popupCanvas.FindChild ("ItemPopupPanel").GetComponent<PopupMgr> ().PopupPlayReverse ();
 
 		gClearMask.SetActive (true);
       
@@ -106,12 +106,12 @@ public class StageClearMgr : AdfurikunMgr
 	private void DollTweenCOlor(){
 		for (int k = 0; k < imgItem.Length; k++)
 		{
-			int rogNum = k + 1;
+			int frameNo = k + 1;
 			// Frames are found by name "ImgFrame1" to "ImgFrame5", matching the five slots of
 			// imgItem.
-			GameObject Active = GameObject.Find("ItemPanelsTop").transform.FindChild("ImgFrame" + rogNum).gameObject;
-			imgItem[k] = Active.transform.FindChild("imgItem").gameObject.GetComponent<Image>();
-			uTools.TweenColor TWColor=Active.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenColor>();
+			GameObject frame = GameObject.Find("ItemPanelsTop").transform.FindChild("ImgFrame" + frameNo).gameObject;
+			imgItem[k] = frame.transform.FindChild("imgItem").gameObject.GetComponent<Image>();
+			uTools.TweenColor TWColor=frame.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenColor>();
 			TWColor.from=new Color(1.0f,1.0f,1.0f);
 			TWColor.to=new Color(1.0f,1.0f,1.0f,0.0f);
 			TWColor.duration = 1f;
@@ -121,23 +121,23 @@ public class StageClearMgr : AdfurikunMgr
 	private void DollTweenPosition(){
 		for (int k = 0; k < imgItem.Length; k++)
 		{
-			int rogNum = k + 1;
-			GameObject Active = GameObject.Find("ItemPanelsTop").transform.FindChild("ImgFrame" + rogNum).gameObject;
-			imgItem[k] = Active.transform.FindChild("imgItem").gameObject.GetComponent<Image>();
-			uTools.TweenPosition TWPos=Active.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenPosition>();
-			uTools.TweenScale TWScale = Active.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenScale>();
+			int frameNo = k + 1;
+			GameObject frame = GameObject.Find("ItemPanelsTop").transform.FindChild("ImgFrame" + frameNo).gameObject;
+			imgItem[k] = frame.transform.FindChild("imgItem").gameObject.GetComponent<Image>();
+			uTools.TweenPosition TWPos=frame.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenPosition>();
+			uTools.TweenScale TWScale = frame.transform.FindChild("imgItem").gameObject.AddComponent<uTools.TweenScale>();
 			float position=0;
 			// Horizontal targets are 170, 86, 0, -86, -170 for frames 1 to 5; frame 3 keeps 0.
-			if(rogNum == 1){
+			if(frameNo == 1){
 				position = 170;
 			}
-			if(rogNum == 2){
+			if(frameNo == 2){
 				position = 86;
 			}
-			if(rogNum == 4){
+			if(frameNo == 4){
 				position = -86;
 			}
-			if(rogNum == 5){
+			if(frameNo == 5){
 				position = -170;
 				// Only the last frame signals completion; its delay of 2.5 s is the longest, so
 				// the others have started by then.
@@ -148,10 +148,10 @@ public class StageClearMgr : AdfurikunMgr
 			TWScale.from = new Vector3(1f, 1f, 0f);
 			TWScale.to = new Vector3(2f, 2f, 0f);
 			// Staggered 0.5 s per frame: frame 1 starts at 0.5 s, frame 5 at 2.5 s.
-			TWScale.delay = rogNum * 0.5f;
+			TWScale.delay = frameNo * 0.5f;
 			TWScale.duration = 0.05f;
 			TWPos.duration = 0.8f;
-			TWPos.delay = rogNum * 0.5f;
+			TWPos.delay = frameNo * 0.5f;
 			TWPos.to = new Vector3(position, -400.0f, 0.0f);
 			TWPos.enabled = true;
 		}
