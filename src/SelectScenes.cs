@@ -44,7 +44,6 @@ public class SelectScenes : MonoBehaviour {
     int clearStage = PlayerPrefs.GetInt("clearStage");
     //このScriptが参照されたゲームオブジェクトの子要素のゲームオブジェクトを格納-配列
     gScenes = new GameObject[scenesCount];
-    Transform sBtnParentTrans = transform.FindChild("Scenes");
 
     // Stage numbers start at 1. Stage i is listed while i ≤ clearStage + 1. For example,
     // clearStage 2 lists stages 1–3, and stages 1 and 2 use the "_new" sprite.
