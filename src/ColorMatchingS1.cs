@@ -131,8 +131,8 @@ public class ColorMatchingS1 : MonoBehaviour
 		// Each press cycles the colour index 0,1,2,3 then back to 0.
 		r_buttonColor[buttonNo] ++;
 
-		if (r_buttonColor[buttonNo] > 3) {
-			r_buttonColor[buttonNo] = 0;
+		if (r_buttonColor[buttonNo] > R_COLOR_GREEN) {
+			r_buttonColor[buttonNo] = R_COLOR_RED;
 		}
 
 		gTsuBtn_R[buttonNo].GetComponent<Image>().sprite = r_buttonPicture[r_buttonColor[buttonNo]];
@@ -150,8 +150,8 @@ public class ColorMatchingS1 : MonoBehaviour
 	{	
 		l_buttonColor[buttonNo] ++;
 
-		if (l_buttonColor[buttonNo] > 3) {
-			l_buttonColor[buttonNo] = 0;
+		if (l_buttonColor[buttonNo] > L_COLOR_YELLOW) {
+			l_buttonColor[buttonNo] = L_COLOR_RED;
 		}
 
 		gTsuBtn_L[buttonNo].GetComponent<Image>().sprite = l_buttonPicture[l_buttonColor[buttonNo]];

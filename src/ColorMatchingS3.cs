@@ -65,11 +65,11 @@ public class ColorMatchingS3 : MonoBehaviour
 		}
 
 		// 壺麻呂の現在の色を記憶する変数に各ボタンの識別子を格納
-		buttonColor[0] = 0;
+		buttonColor[0] = PICT_CAR;
 		// Each button starts on its own index, so the starting pattern is 0,1,2,3.
-		buttonColor[1] = 1;
-		buttonColor[2] = 2;
-		buttonColor[3] = 3;
+		buttonColor[1] = PICT_CLK;
+		buttonColor[2] = PICT_TRP;
+		buttonColor[3] = PICT_FLW;
 	}
 	
 	// Update is called once per frame
@@ -190,8 +190,8 @@ public class ColorMatchingS3 : MonoBehaviour
 	private void ChangeButtonColor(int buttonNo){
 		// The colour cycles 0→1→2→3→0. For example, button 3 needs two presses, 3→0→1.
 		buttonColor[buttonNo]++;
-		if(buttonColor[buttonNo] > 3){
-			buttonColor[buttonNo] = 0;
+		if(buttonColor[buttonNo] > PICT_FLW){
+			buttonColor[buttonNo] = PICT_CAR;
 		}
 		gTsuBtn[buttonNo].GetComponent<Image>().sprite = buttonPicture[buttonColor[buttonNo]];
 
@@ -200,7 +200,7 @@ public class ColorMatchingS3 : MonoBehaviour
 	public void PushTsuboEnterButton() {
 		// Starting from 0,1,2,3, the target 0,2,3,1 takes 0, 1, 1 and 2 presses on the four
 		// buttons.
-		if (buttonColor[0] == 0 && buttonColor[1] == 2 && buttonColor[2] == 3 && buttonColor[3] == 1) {
+		if (buttonColor[0] == PICT_CAR && buttonColor[1] == PICT_TRP && buttonColor[2] == PICT_FLW && buttonColor[3] == PICT_CLK) {
 			sceneMgr.OnTsubomaru(2);
 		}
 	}

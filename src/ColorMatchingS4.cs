@@ -175,7 +175,7 @@ public class ColorMatchingS4 : MonoBehaviour
 
         if (buttonColor[buttonNo] > COLOR_WIN)
         {
-            buttonColor[buttonNo] = 0;
+            buttonColor[buttonNo] = COLOR_WOD;
         }
 
         Debug.Log("ChangeButtonColor " + buttonNo);

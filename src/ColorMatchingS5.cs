@@ -150,7 +150,7 @@ public class ColorMatchingS5 : MonoBehaviour
 		// Each press moves the lamp through the colours 0, 1, 2, 3 and back to 0.
 		buttonColor [buttonNo] ++;
 
-		if (buttonColor [buttonNo] > 3) {
+		if (buttonColor [buttonNo] > COLOR_3) {
 			buttonColor [buttonNo] = COLOR_0;
 		}
 		Debug.Log(buttonPicture[buttonColor [buttonNo]]);

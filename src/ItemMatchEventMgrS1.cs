@@ -18,14 +18,14 @@ public class ItemMatchEventMgrS1 : ItemMatchEventMgr
 		switch (imgName) {
 		case "ClockworkToyKey": 
 			// The key works only while the item pop-up shows the toy in state "ClockworkToy0".
-			if (SceneMgr.popupInItemMgr.ActiveObjPopupItemName (SceneMgr.gPopupChild [3], "Toy") == "ClockworkToy0") {
+			if (SceneMgr.popupInItemMgr.ActiveObjPopupItemName (SceneMgr.gPopupChild [(int)OBJ_PRF.CLOCKWORKTOY], "Toy") == "ClockworkToy0") {
 				SceneMgr.itemPanelMgr.DestroyItemInFrame (imgName);
 				SceneMgr.OnSpringToy (1);
 				return true;
 			}
 			break;
 		case "Key": 
-			if (SceneMgr.popupInItemMgr.ActiveObjPopupItemName (SceneMgr.gPopupChild [4], "WoodBox") == "WoodBox0") {
+			if (SceneMgr.popupInItemMgr.ActiveObjPopupItemName (SceneMgr.gPopupChild [(int)OBJ_PRF.WOODBOX], "WoodBox") == "WoodBox0") {
 				SceneMgr.itemPanelMgr.DestroyItemInFrame (imgName);
 				SceneMgr.popupMgrItem.PopupPlayReverse ();
 				SceneMgr.OnWoodBox (1);
