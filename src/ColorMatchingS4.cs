@@ -70,7 +70,7 @@ public class ColorMatchingS4 : MonoBehaviour
             {
                 continue;
             }
-            Sprite sDispSprite = Array.Find<Sprite>(sImageDispInt, sprite => sprite.name.Equals("CashRegisterDispInt_" + aPushNum[j]));
+            Sprite sDispSprite = Array.Find(sImageDispInt, sprite => sprite.name.Equals("CashRegisterDispInt_" + aPushNum[j]));
             // Slot iPushCnt - j puts the newest digit in slot 0 and shifts earlier digits right.
             // For example, after inputs 8,2 the 2 sits in slot 0 and the 8 in slot 1.
             Image img = gDispInt[iPushCnt - j].GetComponent<Image>();

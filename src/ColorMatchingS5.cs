@@ -60,7 +60,7 @@ public class ColorMatchingS5 : MonoBehaviour
 			if (null == aPushNum[cnt]) {
 				continue;
 			}
-			Sprite spriteInt = System.Array.Find<Sprite>(sprs, (sprite) => sprite.name.Equals ("CashRegisterDispInt_" + aPushNum[cnt]));
+			Sprite spriteInt = System.Array.Find(sprs, (sprite) => sprite.name.Equals ("CashRegisterDispInt_" + aPushNum[cnt]));
 			// Digits shift left as new ones arrive: with 3 digits pressed the newest goes in slot
 			// 0 and the first in slot 2.
 			Image img = gDispInt [iPushCnt - cnt].GetComponent<Image> ();
