@@ -118,7 +118,7 @@ public class Scene5Mgr : SceneMgr {
     popupMgrEvent.PopupPlay(PopupMgr.POPUP.ITEM_EVENT);
     popupInItemMgr.SetPopupInObj(gPopupObjParent, gPopupChild[0]);
 
-    //ひとふで(19)
+    //ひとふで
     if (i == 1) {
       //アイテム取得
       itemPanelMgr.PutItemInTopFrame("RagDoll/RagDoll_2_0");
@@ -144,7 +144,7 @@ public class Scene5Mgr : SceneMgr {
     // panel.
     string str = string.Empty;
     switch (i) {
-      //おもちゃ箱(15)
+      //おもちゃ箱
       case 0:
         // Both slots are destroyed so the toy box cannot give this doll again.
         Destroy(gDropItem[0]);
@@ -153,7 +153,7 @@ public class Scene5Mgr : SceneMgr {
         CanvasUIMgr.Instance.bHintArr[0] = true;
         break;
 
-      //檻(20)
+      //檻
       case 1:
         Destroy(gDropItem[2]);
         CanvasUIMgr.Instance.bHintArr[2] = true;

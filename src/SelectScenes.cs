@@ -48,9 +48,8 @@ public class SelectScenes : MonoBehaviour {
     // Stage numbers start at 1. Stage i is listed while i ≤ clearStage + 1. For example,
     // clearStage 2 lists stages 1–3, and stages 1 and 2 use the "_new" sprite.
     for (int i = 1; i < scenesCount + 1; i += 1) {
-      //Prefab～その２
       GameObject tempObj = Instantiate(sceneBtnPrefab);
-      //Prefab＃画像切り替え①非クリアならはじめはNEW、クリア後はCLEAR
+      //画像切り替え：非クリアならはじめはNEW、クリア後はCLEAR
       Image sBtnImg = tempObj.transform.GetComponent<Image>();
       sBtnImg.sprite = Resources.Load<Sprite>("Textures/Common/btn_stage_" + i );
       if(clearStage >= i) {
@@ -62,11 +61,9 @@ public class SelectScenes : MonoBehaviour {
         break;
       }
 
-      //Prefab～その３
       tempObj.transform.SetParent(gButtonsParent.transform, false);
       tempObj.transform.localScale = new Vector3(1f, 1f, 1f);
 
-      //Prefab～その４
       string sSceneID = "Scene" + i;
       Button sBtn = tempObj.GetComponent<Button>();
       // sSceneID is declared inside the loop, so each listener captures its own stage name.
